@@ -60,6 +60,11 @@ public class HomeControl : MonoBehaviour {
 	
 	
 	private void UIAlignment(){
+		// As on the toolbars, only x is spread to the screen width.
+		buttonSoundEffect.transform.localPosition= new Vector3(UIadaptation.getXY().x*buttonSoundEffect.transform.localPosition.x,buttonSoundEffect.transform.localPosition.y,0);
+		buttonSoundMusic.transform.localPosition= new Vector3(UIadaptation.getXY().x*buttonSoundMusic.transform.localPosition.x,buttonSoundMusic.transform.localPosition.y,0);
+		buttonColor.transform.localPosition= new Vector3(UIadaptation.getXY().x*buttonColor.transform.localPosition.x,buttonColor.transform.localPosition.y,0);
+		buttonDraw.transform.localPosition= new Vector3(UIadaptation.getXY().x*buttonDraw.transform.localPosition.x,buttonDraw.transform.localPosition.y,0);
 	}
 	
 	
