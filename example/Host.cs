@@ -60,11 +60,16 @@ public static class Host {
 
 	// A button's tap: the message goes to the object with the value converted to the handler's parameter.
 	static void Tap(string objectName, string method, string value) {
-		var g = GameObject.Find(objectName);
-		if (!g) throw new ArgumentException("no active object " + objectName);
+		var g = Active(objectName);
 		var handler = g.GetComponents<MonoBehaviour>().Select(s => s.GetType().GetMethod(method, Members)).FirstOrDefault(m => m != null);
 		var type = handler?.GetParameters().FirstOrDefault()?.ParameterType;
 		g.SendMessage(method, value == null || type == null ? null : Parse(value, type));
+	}
+
+	static GameObject Active(string objectName) {
+		var g = GameObject.Find(objectName);
+		if (!g) throw new ArgumentException("no active object " + objectName);
+		return g;
 	}
 
 	static object Parse(string value, Type type) {
@@ -76,7 +81,7 @@ public static class Host {
 
 	static void Show(string objectName) {
 		if (objectName != null) {
-			foreach (var s in GameObject.Find(objectName).GetComponents<MonoBehaviour>())
+			foreach (var s in Active(objectName).GetComponents<MonoBehaviour>())
 				foreach (var f in s.GetType().GetFields(Members | BindingFlags.Static | BindingFlags.DeclaredOnly))
 					Console.WriteLine($"{s.GetType().Name}.{f.Name} = {f.GetValue(s) ?? "null"}");
 			return;
