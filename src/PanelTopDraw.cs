@@ -94,7 +94,6 @@ public class PanelTopDraw : MonoBehaviour {
 		p4.transform.localPosition=new Vector3(p4.transform.localPosition.x,p4.transform.localPosition.y/UIadaptation.getOnly(),1);
 		
 		
-		float h=p1.transform.localPosition.y-p3.transform.localPosition.y;
 		panel_staticBG.GetComponent<tk2dSlicedSprite>().dimensions=new Vector2(610,915);
 		
 		// The canvas size is set before "calc" is sent, because panel_ban needs the final
